@@ -66,8 +66,8 @@ namespace Brarito.Nant.Tasks
 		}
 
 		/// <summary>
-		/// Loads the file and selects the remoting service nodes, but does not change or save the
-		/// document.
+		/// Rewrites the type of each wellknown entry of the remoting service nodes to the strong
+		/// name with the task's version and public key token, then saves the file once.
 		/// </summary>
 		private void AddService()
 		{
@@ -77,6 +77,18 @@ namespace Brarito.Nant.Tasks
 
 			XmlNodeList nodeList = doc.SelectNodes("/configuration/system.runtime.remoting/application/service");
 
+			foreach(XmlNode service in nodeList)
+			{
+				foreach(XmlNode node in service.SelectNodes("wellknown"))
+				{
+					ServiceEntry entry = new ServiceEntry(node);
+					ServiceType type = new ServiceType(entry.Type);
+					type.Version = this.Version;
+					type.PublicKeyToken = this.PublicKeyToken;
+					entry.Type = type.ToString();
+				}
+			}
+			doc.Save(this._file);
 		}
 	}
 }

@@ -4,7 +4,8 @@ using System.Xml;
 namespace Brarito.Nant.Tasks
 {
 	/// <summary>
-	/// Mode defaults to SingleCall. Neither Mode nor Type is ever read from the node.
+	/// A wellknown entry's mode and type, read from the node's mode and type attributes. Mode
+	/// defaults to SingleCall; setting Type writes it back into the node.
 	/// </summary>
 	public class ServiceEntry
 	{
@@ -15,6 +16,11 @@ namespace Brarito.Nant.Tasks
 		public ServiceEntry(XmlNode node)
 		{
 			_node = node;
+			if(node.Attributes["mode"] != null)
+			{
+				_mode = node.Attributes["mode"].Value;
+			}
+			_type = node.Attributes["type"].Value;
 		}
 
 		public string Mode
@@ -30,6 +36,11 @@ namespace Brarito.Nant.Tasks
 			get
 			{
 			    return _type;
+			}
+			set
+			{
+				_type = value;
+				_node.Attributes["type"].Value = value;
 			}
 		}
 

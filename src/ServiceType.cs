@@ -18,16 +18,16 @@ namespace Brarito.Nant.Tasks
 		{
 			string[] values = type.Split(new char[]{','});
 			
-			ClassName = values[0];
-			Assembly = values[1];
+			ClassName = values[0].Trim();
+			Assembly = values[1].Trim();
 			// With more than two parts, the fifth one is read as the token. That means exactly
 			// three or four parts throws.
 			if(values.Length > 2)
 			{
-				// The parts keep their leading spaces and any "Version=" prefix, so ToString can
-				// repeat those labels.
-				Version = values[2];
-				PublicKeyToken = values[4];
+				// The parts lose their leading spaces and any "Version=" or "PublicKeyToken="
+				// label, since ToString writes those labels itself.
+				Version = values[2].Substring(values[2].IndexOf('=') + 1).Trim();
+				PublicKeyToken = values[4].Substring(values[4].IndexOf('=') + 1).Trim();
 			}
 		}
 
