@@ -65,17 +65,18 @@ namespace NAnt.Core.Tasks
 
             using (Process process = Process.Start(startInfo))
             {
-                System.Threading.Tasks.Task<string> error = process.StandardError.ReadToEndAsync();
+                System.Threading.Tasks.Task<string> readError = process.StandardError.ReadToEndAsync();
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                if (output.Length + error.Result.Length > 0)
+                string error = readError.Result.TrimEnd();
+                if ((output + error).Length > 0)
                 {
-                    Log(Level.Info, (output + error.Result).TrimEnd());
+                    Log(Level.Info, (output + error).TrimEnd());
                 }
                 if (process.ExitCode != 0)
                 {
                     throw new InvalidOperationException(string.Format("{0} exited with code {1}: {2}",
-                        _fileName, process.ExitCode, error.Result.TrimEnd()));
+                        _fileName, process.ExitCode, error));
                 }
             }
         }
