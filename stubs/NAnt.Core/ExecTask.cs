@@ -69,9 +69,10 @@ namespace NAnt.Core.Tasks
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 string error = readError.Result.TrimEnd();
-                if ((output + error).Length > 0)
+                string printed = (output + error).TrimEnd();
+                if (printed.Length > 0)
                 {
-                    Log(Level.Info, (output + error).TrimEnd());
+                    Log(Level.Info, printed);
                 }
                 if (process.ExitCode != 0)
                 {
