@@ -20,13 +20,20 @@ namespace Brarito.Nant.Tasks
 			
 			ClassName = values[0].Trim();
 			Assembly = values[1].Trim();
-			// With more than two parts, the fifth one is read as the token. That means exactly
-			// three or four parts throws.
+			// The third part is the version, the fourth the culture and the fifth the token; each
+			// is read only when the string has it.
 			if(values.Length > 2)
 			{
-				// The parts lose their leading spaces and any "Version=" or "PublicKeyToken="
-				// label, since ToString writes those labels itself.
+				// The parts lose their leading spaces and any "Version=", "Culture=" or
+				// "PublicKeyToken=" label, since ToString writes those labels itself.
 				Version = values[2].Substring(values[2].IndexOf('=') + 1).Trim();
+			}
+			if(values.Length > 3)
+			{
+				Culture = values[3].Substring(values[3].IndexOf('=') + 1).Trim();
+			}
+			if(values.Length > 4)
+			{
 				PublicKeyToken = values[4].Substring(values[4].IndexOf('=') + 1).Trim();
 			}
 		}

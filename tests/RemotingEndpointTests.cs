@@ -15,6 +15,7 @@ namespace Brarito.Nant.Tasks.Tests
                 + "<service><wellknown mode=\"Singleton\" type=\"NS.One, AsmOne\" objectUri=\"one.rem\"/></service>"
                 + "<service><wellknown type=\"NS.Two, AsmTwo, Version=1.0.0.0, Culture=neutral, PublicKeyToken=0123456789abcdef\""
                 + " objectUri=\"two.rem\"/></service>"
+                + "<service><wellknown type=\"NS.Three, AsmThree, Version=1.0.0.0, Culture=neutral\" objectUri=\"three.rem\"/></service>"
                 + "</application></system.runtime.remoting></configuration>");
             return file;
         }
@@ -47,7 +48,8 @@ namespace Brarito.Nant.Tasks.Tests
             Assert.Equal(new[]
             {
                 "Singleton|NS.One, AsmOne, Version=2.1.0.0, Culture=neutral, PublicKeyToken=a85d6bf8ca5f760d|one.rem",
-                "|NS.Two, AsmTwo, Version=2.1.0.0, Culture=neutral, PublicKeyToken=a85d6bf8ca5f760d|two.rem"
+                "|NS.Two, AsmTwo, Version=2.1.0.0, Culture=neutral, PublicKeyToken=a85d6bf8ca5f760d|two.rem",
+                "|NS.Three, AsmThree, Version=2.1.0.0, Culture=neutral, PublicKeyToken=a85d6bf8ca5f760d|three.rem"
             }, Entries(file));
 
             string once = File.ReadAllText(file);
@@ -67,7 +69,7 @@ namespace Brarito.Nant.Tasks.Tests
         [Fact]
         public void ServiceTypePrintsAStrongNameAsItWasGiven()
         {
-            string name = "NS.Class, Asm, Version=1.0.0.0, Culture=neutral, PublicKeyToken=abc";
+            string name = "NS.Class, Asm, Version=1.0.0.0, Culture=en-GB, PublicKeyToken=abc";
             Assert.Equal(name, new ServiceType(name).ToString());
         }
     }
