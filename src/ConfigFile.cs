@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 
 namespace Brarito.Nant.Tasks
@@ -37,7 +38,8 @@ namespace Brarito.Nant.Tasks
         public virtual void AddElement(String key, String keyValue, bool preserve)
         {
             // Find the add node in the settings file
-            XmlNode foundNode = this.Xml.SelectSingleNode(string.Format("/configuration/appSettings/add[@key='{0}']", key));
+            XmlNode foundNode = this.Xml.SelectNodes("/configuration/appSettings/add").Cast<XmlElement>()
+                .FirstOrDefault(add => add.GetAttribute("key") == key);
 
             if(foundNode != null)
             {
@@ -56,9 +58,12 @@ namespace Brarito.Nant.Tasks
             {
                 Log("Adding key " + key + " with value " + keyValue);
 
-                // If the file has no appSettings section, appSettings is null and the AppendChild
-                // call throws.
+                // A file with no appSettings section gets one under configuration.
                 XmlNode appSettings = this.Xml.SelectSingleNode("/configuration/appSettings");
+                if(appSettings == null)
+                {
+                    appSettings = this.Xml.SelectSingleNode("/configuration").AppendChild(this.Xml.CreateElement("appSettings"));
+                }
                 XmlElement element = this.Xml.CreateElement("add");
                 element.SetAttribute("key", key);
                 element.SetAttribute("value", keyValue);
@@ -72,7 +77,8 @@ namespace Brarito.Nant.Tasks
         public virtual void RemoveElement(String key)
         {
             XmlNode appSettings = this.Xml.SelectSingleNode("/configuration/appSettings");
-            XmlNode foundNode = this.Xml.SelectSingleNode(string.Format("/configuration/appSettings/add[@key='{0}']", key));
+            XmlNode foundNode = this.Xml.SelectNodes("/configuration/appSettings/add").Cast<XmlElement>()
+                .FirstOrDefault(add => add.GetAttribute("key") == key);
 
             if(foundNode != null)
             {

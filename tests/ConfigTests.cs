@@ -37,6 +37,19 @@ namespace Brarito.Nant.Tasks.Tests
         }
 
         [Fact]
+        public void AddingToAFileWithoutAppSettingsCreatesTheSection()
+        {
+            string folder = Directory.CreateTempSubdirectory("config").FullName;
+            string build = WriteBuild(folder, "<add key-name=\"new\" key-value=\"n\"/>");
+            File.WriteAllText(Path.Combine(folder, "app.config"), "<configuration><startup/></configuration>");
+            Program.Run(build);
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(folder, "app.config"));
+            Assert.Equal("n", doc.SelectSingleNode("/configuration/appSettings/add[@key='new']/@value").Value);
+        }
+
+        [Fact]
         public void MissingRequiredAttributeStopsTheBuild()
         {
             string folder = Directory.CreateTempSubdirectory("config").FullName;
