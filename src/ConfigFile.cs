@@ -38,8 +38,7 @@ namespace Brarito.Nant.Tasks
         public virtual void AddElement(String key, String keyValue, bool preserve)
         {
             // Find the add node in the settings file
-            XmlNode foundNode = this.Xml.SelectNodes("/configuration/appSettings/add").Cast<XmlElement>()
-                .FirstOrDefault(add => add.GetAttribute("key") == key);
+            XmlNode foundNode = FindKey(key);
 
             if(foundNode != null)
             {
@@ -77,14 +76,22 @@ namespace Brarito.Nant.Tasks
         public virtual void RemoveElement(String key)
         {
             XmlNode appSettings = this.Xml.SelectSingleNode("/configuration/appSettings");
-            XmlNode foundNode = this.Xml.SelectNodes("/configuration/appSettings/add").Cast<XmlElement>()
-                .FirstOrDefault(add => add.GetAttribute("key") == key);
+            XmlNode foundNode = FindKey(key);
 
             if(foundNode != null)
             {
                 Log("Removing key " + key);
                 appSettings.RemoveChild(foundNode);
             }
+        }
+
+        /// <summary>
+        /// The add entry whose key attribute equals the key, compared as text, or null.
+        /// </summary>
+        private XmlNode FindKey(String key)
+        {
+            return this.Xml.SelectNodes("/configuration/appSettings/add").Cast<XmlElement>()
+                .FirstOrDefault(add => add.GetAttribute("key") == key);
         }
 
         public virtual void Save()
